@@ -112,7 +112,7 @@ static void Look(GameObject gameObject, string indent)
     if (!gameObject.activeSelf)
         return;
     var states = gameObject.GetComponents<Component>().Select(c => c.ToString()).Where(s => s != "");
-    Console.WriteLine(indent + gameObject.name + ": " + string.Join(", ", states));
+    Console.WriteLine((indent + gameObject.name + ": " + string.Join(", ", states)).TrimEnd());
     foreach (var child in Engine.Objects.Where(o => o.transform.parent == gameObject.transform).ToList())
         Look(child, indent + "  ");
 }

@@ -117,11 +117,7 @@ namespace UnityEngine
             {
                 gameObject.destroyed = true;
                 objects.Remove(gameObject);
-                foreach (var behaviour in gameObject.components.OfType<MonoBehaviour>())
-                {
-                    behaviour.live = false;
-                    behaviour.StopAllCoroutines();
-                }
+                coroutines.RemoveAll(c => c.owner.gameObject == gameObject);
             }
         }
 
