@@ -2,7 +2,7 @@
 // one frame for each line on standard input, with that line's command inside the frame as a tap:
 //   Target.Member [value ...]  a click on a handler, or a field or property set to the value
 //   wait SECONDS               frames for that much game time
-//   look                       the active scene and each active object with its components' state
+//   look                       after the frame, the scene and each active object with its components' state
 using System;
 using System.Globalization;
 using System.Linq;
@@ -28,19 +28,20 @@ while (!quit && (line = Console.ReadLine()) != null)
         for (int frame = 0; frame < Math.Round(seconds / 0.02); frame++)
             Engine.Frame();
     }
+    else if (words[0] == "look")
+    {
+        // What the player sees: the screen as the frame leaves it.
+        Engine.Frame();
+        Console.WriteLine("scene " + SceneManager.GetActiveScene().buildIndex);
+        foreach (var root in Engine.Objects.Where(o => o.transform.parent == null).ToList())
+            Look(root, "");
+    }
     else
         Engine.Frame(() => Command(words));
 }
 
 static void Command(string[] words)
 {
-    if (words[0] == "look")
-    {
-        Console.WriteLine("scene " + SceneManager.GetActiveScene().buildIndex);
-        foreach (var root in Engine.Objects.Where(o => o.transform.parent == null).ToList())
-            Look(root, "");
-        return;
-    }
     int dot = words[0].IndexOf('.');
     object target = dot > 0 ? Find(words[0][..dot]) : null;
     if (target == null)

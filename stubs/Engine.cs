@@ -59,18 +59,18 @@ namespace UnityEngine
             Time.frameCount++;
             Time.deltaTime = FrameLength * Time.timeScale;
             now += Time.deltaTime;
-            foreach (var behaviour in Live().Where(b => !b.started).ToList())
+            foreach (var behaviour in Live())
             {
-                if (behaviour.live && !behaviour.started)
+                if (Running(behaviour) && !behaviour.started)
                 {
                     behaviour.started = true;
                     Send(behaviour, "Start");
                 }
             }
             input?.Invoke();
-            foreach (var behaviour in Live().Where(b => b.started).ToList())
+            foreach (var behaviour in Live())
             {
-                if (behaviour.live)
+                if (Running(behaviour) && behaviour.started)
                     Send(behaviour, "Update");
             }
             foreach (var coroutine in coroutines.ToList())
@@ -99,8 +99,10 @@ namespace UnityEngine
             }
         }
 
-        static IEnumerable<MonoBehaviour> Live() =>
-            objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b.live);
+        static List<MonoBehaviour> Live() => objects.SelectMany(o => o.components).OfType<MonoBehaviour>().Where(Running).ToList();
+
+        // Enabled on an object that is still active in the hierarchy and not destroyed.
+        static bool Running(MonoBehaviour behaviour) => behaviour.live && behaviour.gameObject.activeInHierarchy;
 
         static GameObject Root(GameObject gameObject) =>
             gameObject.transform.parent == null ? gameObject : Root(gameObject.transform.parent.gameObject);
