@@ -33,6 +33,7 @@ public class LevelController : MonoBehaviour
 	private Button Level12;
 	private Button Level13;
 	private Button Level14;
+	private Button Level15;
 	public GameObject unlockBtn;
 	
 	/// <summary>
@@ -175,7 +176,7 @@ public class LevelController : MonoBehaviour
 		Level12=GameObject.Find("12").GetComponent<Button>();
 		Level13=GameObject.Find("13").GetComponent<Button>();
 		Level14=GameObject.Find("14").GetComponent<Button>();
-		Level14=GameObject.Find("15").GetComponent<Button>();
+		Level15=GameObject.Find("15").GetComponent<Button>();
 		flare=GameObject.Find("Flare").GetComponent<RectTransform>();
 		print(PlayerPrefs.GetInt("CurrentLevel"));
 		// Marker sits 87 units below the button named CurrentLevel+1; saved 3 places it under
@@ -282,7 +283,7 @@ public class LevelController : MonoBehaviour
 			Level10.interactable=true;
 		}
 		else
-		if(PlayerPrefs.GetInt("CurrentLevel")==10)
+		if(PlayerPrefs.GetInt("CurrentLevel")>=10)
 		{
 			Level2.interactable=true;
 			Level3.interactable=true;
@@ -293,6 +294,23 @@ public class LevelController : MonoBehaviour
 			Level8.interactable=true;
 			Level9.interactable=true;
 			Level10.interactable=true;
+			Level11.interactable=true;
+			if(PlayerPrefs.GetInt("CurrentLevel")>=11)
+			{
+				Level12.interactable=true;
+			}
+			if(PlayerPrefs.GetInt("CurrentLevel")>=12)
+			{
+				Level13.interactable=true;
+			}
+			if(PlayerPrefs.GetInt("CurrentLevel")>=13)
+			{
+				Level14.interactable=true;
+			}
+			if(PlayerPrefs.GetInt("CurrentLevel")>=14)
+			{
+				Level15.interactable=true;
+			}
 		}
 
 		// Checked every frame so a change to the saved flag takes effect without reloading.

@@ -28,12 +28,12 @@ public class MusicController : MonoBehaviour {
 	void Update () {
         if(SceneManager.GetActiveScene().buildIndex<4)
         {
-            gameObject.SetActive(true);
+            gameObject.GetComponent<AudioSource>().enabled = true;
             gameObject.GetComponent<AudioSource>().clip = mainScenes;
         }
         else
         {
-            gameObject.SetActive(false);
+            gameObject.GetComponent<AudioSource>().enabled = false;
         }
 	}
 }

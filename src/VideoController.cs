@@ -26,6 +26,6 @@ public class VideoController : MonoBehaviour
 
     public void SkipVideo()
     {
-        StopCoroutine (StartVideo ());
+        StopAllCoroutines ();
     }
 }

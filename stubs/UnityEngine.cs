@@ -191,12 +191,13 @@ namespace UnityEngine
     {
         public float volume { get; set; } = 1;
         public AudioClip clip { get; set; }
+        public bool enabled { get; set; } = true;
 
         public void PlayOneShot(AudioClip clip)
         {
         }
 
-        public override string ToString() => $"AudioSource volume {volume}" + (clip == null ? "" : $" clip {clip.name}");
+        public override string ToString() => $"AudioSource volume {volume}" + (clip == null ? "" : $" clip {clip.name}") + (enabled ? "" : " (disabled)");
     }
 
     public class Animator : Component

@@ -53,7 +53,13 @@ public class MenuTests : GameTest
         Assert.Same(soundManager, Assert.Single(GameObject.FindGameObjectsWithTag("SM")));
 
         Open(4);
-        Assert.False(soundManager.activeSelf);
+        var music = soundManager.GetComponent<AudioSource>();
+        Assert.False(music.enabled);
+
+        Get<UpdateItemsStore>("ItemsStore").MainStore();
+        Run(0.04);
+        Assert.Equal(2, Scene);
+        Assert.True(soundManager.activeSelf && music.enabled);
     }
 
     [Fact]

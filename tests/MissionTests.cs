@@ -49,6 +49,14 @@ public class MissionTests : GameTest
         PlayerPrefs.SetInt("unlock_levels", 1);
         Engine.Frame();
         Assert.False(Shown("UnLockLevels"));
+
+        PlayerPrefs.SetInt("CurrentLevel", 10);
+        Engine.Frame();
+        Assert.True(Get<Button>("11").interactable);
+        PlayerPrefs.SetInt("CurrentLevel", 13);
+        Engine.Frame();
+        Assert.True(Get<Button>("14").interactable);
+        Assert.False(Get<Button>("15").interactable);
     }
 
     [Fact]
