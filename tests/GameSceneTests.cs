@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 19 to 23: the game scene's helpers.</summary>
+/// <summary>The game scene's helpers.</summary>
 public class GameSceneTests : GameTest
 {
     UpdateItemsStore Store => Get<UpdateItemsStore>("ItemsStore");

@@ -4,7 +4,7 @@ using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1 to 12: the boot screen and the main menu.</summary>
+/// <summary>The boot screen and the main menu.</summary>
 public class MenuTests : GameTest
 {
     StartScene Menu => Get<StartScene>("StartScene");

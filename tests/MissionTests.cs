@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 16 to 18: mission select.</summary>
+/// <summary>Mission select.</summary>
 public class MissionTests : GameTest
 {
     const string Briefing = "AFTER ROBBING A BANK, LOOTERS DID NOT FIND AS MUCH MONEY AS THEY HAD EXPECTED SO THEY HAVE TAKEN AN EMPLOYEE AS HOSTAGE. FOLLOW THEM AND GET HIM RELEASED.";

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 13 to 15: the gun store.</summary>
+/// <summary>The gun store.</summary>
 public class StoreTests : GameTest
 {
     GunStore Store => Get<GunStore>("GunStore");
