@@ -20,7 +20,7 @@ public class StartScene : MonoBehaviour {
     Slider musicSlider;
     Slider soundSlider;
 
-    AudioSource musicController;
+    AudioSource musicSource;
 
     GameObject congraPanel;
     GameObject helpPanel;
@@ -46,7 +46,7 @@ public class StartScene : MonoBehaviour {
         btnMusic = GameObject.Find("Music");
         musicSlider = GameObject.Find("MusicSlider").GetComponent<Slider>();
         soundSlider = GameObject.Find("SoundSlider").GetComponent<Slider>();
-        musicController = GameObject.Find("SoundManager").GetComponent<AudioSource>();
+        musicSource = GameObject.Find("SoundManager").GetComponent<AudioSource>();
         
         
 
@@ -81,12 +81,12 @@ public class StartScene : MonoBehaviour {
             PlayerPrefs.SetFloat("SoundVol", 1f);
             PlayerPrefs.SetInt("SettingFlag", 1);
 
-            musicController.volume = PlayerPrefs.GetFloat("MusicVol");
+            musicSource.volume = PlayerPrefs.GetFloat("MusicVol");
             AudioListener.volume = PlayerPrefs.GetFloat("SoundVol");
         }
         else
         {
-            musicController.volume = PlayerPrefs.GetFloat("MusicVol");
+            musicSource.volume = PlayerPrefs.GetFloat("MusicVol");
             AudioListener.volume = PlayerPrefs.GetFloat("SoundVol");
         }
     }
@@ -174,7 +174,7 @@ public class StartScene : MonoBehaviour {
         PlayerPrefs.SetFloat("MusicVol", musicSlider.value);
         PlayerPrefs.SetFloat("SoundVol", soundSlider.value);
 
-        musicController.volume = PlayerPrefs.GetFloat("MusicVol");
+        musicSource.volume = PlayerPrefs.GetFloat("MusicVol");
         AudioListener.volume = PlayerPrefs.GetFloat("SoundVol");
 
         
@@ -271,7 +271,7 @@ public class StartScene : MonoBehaviour {
     {
         
         // Live preview only; stored when OK is pressed.
-        musicController.volume = musicSlider.value;
+        musicSource.volume = musicSlider.value;
     }
     public void SoundVolumeChange()
     {
